@@ -8,6 +8,7 @@ public class pauseMenu : MonoBehaviour
     /// </summary>
     public static bool GameIsPaused = false;
     public GameObject pauseMenuUI;
+    public GameObject settingsMenuUI;
 
 
     // Update is called once per frame
@@ -25,6 +26,7 @@ public class pauseMenu : MonoBehaviour
 
     public void Resume () {
         pauseMenuUI.SetActive(false);
+        settingsMenuUI.SetActive(false);
         Time.timeScale = 1f;
         GameIsPaused = false;
     }
@@ -48,7 +50,8 @@ public class pauseMenu : MonoBehaviour
 
 }
     public void Settings() {
-        
+        pauseMenuUI.SetActive(false);
+        settingsMenuUI.SetActive(true);
     }
 
     }

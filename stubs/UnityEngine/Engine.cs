@@ -217,8 +217,8 @@ namespace UnityEngine {
         }
 
         static void Message(string message, Collider2D a, Collider2D b) {
-            foreach (var script in a.gameObject.components.OfType<MonoBehaviour>().ToList()) script.Send(message, b);
-            foreach (var script in b.gameObject.components.OfType<MonoBehaviour>().ToList()) script.Send(message, a);
+            foreach (var script in a.gameObject.components.OfType<MonoBehaviour>()) script.Send(message, b);
+            foreach (var script in b.gameObject.components.OfType<MonoBehaviour>()) script.Send(message, a);
         }
     }
 }

@@ -40,12 +40,14 @@ public class drunkEffect : MonoBehaviour
             break;
             case 3:
             // BeginShake repeats every 0.01 s until StopShake cancels it.
-            InvokeRepeating("BeginShake", 0f, 0.01f);
+            if (!IsInvoking("BeginShake")) {
+                InvokeRepeating("BeginShake", 0f, 0.01f);
+            }
             break;
             default:
             // The default case eases size back to 5 and rotation to zero, and clears shake
             // offsets.
-            CancelInvoke("CameraZoom");
+            StopCoroutine("CameraZoom");
             mainCam.orthographicSize = Mathf.Lerp(mainCam.orthographicSize, 5, zoomSpeed);
             StopShake();
             transform.rotation = Quaternion.Slerp (transform.rotation, Quaternion.Euler (0f, 0f, 0), speed * Time.deltaTime);

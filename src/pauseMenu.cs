@@ -41,6 +41,7 @@ public class pauseMenu : MonoBehaviour
     public void MainMenu () {
         // Restore time first or the loaded scene starts frozen.
         Time.timeScale = 1f;
+        GameIsPaused = false;
         SceneManager.LoadScene(0);
     }
     public void QuitGame() {

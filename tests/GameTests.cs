@@ -102,6 +102,12 @@ public class GameTests {
             Do("wait 10");
             Assert.NotEqual(before, turnZoomShake[picked - 1]());
         }
+        // However long effect 3 lasts, one shake a frame moves the offset.
+        for (int frame = 0; frame < 10; frame++) {
+            Vector3 last = follow.offset;
+            Do("wait 1");
+            Assert.InRange(Math.Max(Math.Abs(follow.offset.x - last.x), Math.Abs(follow.offset.y - last.y)), 0, effect.shakeAmount + 1e-5f);
+        }
         Player.currentHealth = 50;
         Teleport(10, 0);
         Do("key Space", "wait 100");

@@ -97,14 +97,16 @@ namespace UnityEngine {
 
         /// <summary>Runs the method at once up to its first yield.</summary>
         public void StartCoroutine(string methodName) {
-            Engine.Run(this, null, (IEnumerator)GetType().GetMethod(methodName, Flags).Invoke(this, null));
+            Engine.Run(this, methodName, false, (IEnumerator)GetType().GetMethod(methodName, Flags).Invoke(this, null));
         }
 
         public void InvokeRepeating(string methodName, float time, float repeatRate) {
-            Engine.Run(this, methodName, Repeat(methodName, time, repeatRate));
+            Engine.Run(this, methodName, true, Repeat(methodName, time, repeatRate));
         }
 
-        public void CancelInvoke(string methodName) => Engine.Cancel(this, methodName);
+        public void StopCoroutine(string methodName) => Engine.Cancel(this, methodName, false);
+        public void CancelInvoke(string methodName) => Engine.Cancel(this, methodName, true);
+        public bool IsInvoking(string methodName) => Engine.Running(this, methodName, true);
 
         IEnumerator Repeat(string methodName, float time, float repeatRate) {
             yield return new WaitForSeconds(time);
@@ -124,7 +126,7 @@ namespace UnityEngine {
     public static class Engine {
         public static List<GameObject> objects = new List<GameObject>();
         internal static List<GameObject> destroyed = new List<GameObject>();
-        class Routine { public MonoBehaviour owner; public string invoke; public IEnumerator body; public float at; }
+        class Routine { public MonoBehaviour owner; public string name; public bool invoke; public IEnumerator body; public float at; }
         static List<Routine> routines = new List<Routine>();
         static HashSet<(Collider2D, Collider2D)> touching = new HashSet<(Collider2D, Collider2D)>();
 
@@ -183,14 +185,18 @@ namespace UnityEngine {
             }
         }
 
-        internal static void Run(MonoBehaviour owner, string invoke, IEnumerator body) {
-            var routine = new Routine { owner = owner, invoke = invoke, body = body };
+        internal static void Run(MonoBehaviour owner, string name, bool invoke, IEnumerator body) {
+            var routine = new Routine { owner = owner, name = name, invoke = invoke, body = body };
             routines.Add(routine);
             Advance(routine);
         }
 
-        internal static void Cancel(MonoBehaviour owner, string invoke) {
-            routines.RemoveAll(r => r.owner == owner && r.invoke == invoke);
+        internal static void Cancel(MonoBehaviour owner, string name, bool invoke) {
+            routines.RemoveAll(r => r.owner == owner && r.name == name && r.invoke == invoke);
+        }
+
+        internal static bool Running(MonoBehaviour owner, string name, bool invoke) {
+            return routines.Any(r => r.owner == owner && r.name == name && r.invoke == invoke);
         }
 
         static void Advance(Routine routine) {

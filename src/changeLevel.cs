@@ -12,7 +12,6 @@ void Awake() {
     /// Shows the level only when called. Nothing here polls for changes.
     /// </summary>
     public void TextChange() {
-        string bleh = sleepUnderTable.level.ToString();
-        changeText.text = bleh;
+        changeText.text = sleepUnderTable.level.ToString();
     }
 }

@@ -14,8 +14,8 @@ void Awake() {
      beer = FindObjectOfType<beer>();
  }
     public void TextChange() {
-        string bleh = beer.score.ToString();
-        changeText.text = bleh;
-        finalscore = bleh;
+        string score = beer.score.ToString();
+        changeText.text = score;
+        finalscore = score;
     }
 }

@@ -8,7 +8,7 @@ public class sleepUnderTable : MonoBehaviour
     public bool buttonPressed;
     public bool nextLevel;
     private Pickup pickup;
-    private beer healthbar;
+    private beer playerhealth;
     private changeLevel changeLevel;
     private PlayerMove PlayerMove;
     public int level = 1;
@@ -21,7 +21,7 @@ public class sleepUnderTable : MonoBehaviour
         PlayerMove = FindObjectOfType<PlayerMove>();
         changeLevel = FindObjectOfType<changeLevel>();
         pickup = FindObjectOfType<Pickup>();
-        healthbar = FindObjectOfType<beer>();
+        playerhealth = FindObjectOfType<beer>();
     }
     private void Start()
     {
@@ -44,7 +44,7 @@ public class sleepUnderTable : MonoBehaviour
     void Update()
     {
         // The flag latches: it stays true even if the meter drops, until a sleep clears it.
-        if ((healthbar.currentHealth >= healthbar.maxHealth))
+        if ((playerhealth.currentHealth >= playerhealth.maxHealth))
         {
             isHealthbarFull = true;
         }
@@ -65,7 +65,7 @@ public class sleepUnderTable : MonoBehaviour
             // Cleared so sleep does not repeat next frame while still inside the trigger.
             isUnder = false;
             isHealthbarFull = false;
-            healthbar.currentHealth = 0;
+            playerhealth.currentHealth = 0;
             // Starting from 15, each sleep lowers the bonus to 10, 5, then 0, after which this
             // guard stops further cuts.
             if (pickup.healthBonus >= 1)
